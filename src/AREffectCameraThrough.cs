@@ -1,5 +1,5 @@
 using UnityEngine;
-using PeldeLio.AREffect.Theme.Unity;
+using SonyMobile.AREffect.Theme.Unity;
 
 public class AREffectCameraThrough : MonoBehaviour
 {

@@ -21,6 +21,7 @@ public class Kalia: BaseCharacter
 	private Chhota chhota;
 	
 	private KaliaState state = KaliaState.WAIT;
+	private Vector3 runPoint;
 	
 	private string WALKING_STATE = "Andando";
 	private string RUNNING_STATE = "Correndo";
@@ -74,12 +75,15 @@ public class Kalia: BaseCharacter
 				}
 				break;
 			}
+			case KaliaState.RUN:
 			case KaliaState.RETURN:
 			{
-				moveTime = Vector3.Distance(transform.position, this.awakePos);
-				transform.LookAt(this.awakePos);
+				// RUN goes to the point that WalkHit sent, RETURN goes home.
+				Vector3 point = state == KaliaState.RUN ? runPoint : this.awakePos;
+				moveTime = Vector3.Distance(transform.position, point);
+				transform.LookAt(point);
 				
-				transform.position = Vector3.MoveTowards(transform.position, this.awakePos, RUN_SPEED);
+				transform.position = Vector3.MoveTowards(transform.position, point, RUN_SPEED);
 				// Within one unit of home counts as arrived; a tighter threshold may never
 				// trigger, since each step moves a full RUN_SPEED.
 				if (moveTime <= 1){			
@@ -151,6 +155,8 @@ public class Kalia: BaseCharacter
 		}
 		else if(message == "WalkHit")
 		{
+			runPoint = new Vector3(param[0], transform.position.y, param[1]);
+			changeState(KaliaState.RUN);
 		}
 	}
 	

@@ -30,6 +30,8 @@ public class Loader : MonoBehaviour {
 		// centered, half the width, near the bottom.
 		pos = new Vector2(Screen.width/4,6*Screen.height/7-10);
 		size = new Vector2(Screen.width/2,20);
+		GUI.DrawTexture(new Rect(pos.x, pos.y, size.x, size.y), emptyTex);
+		GUI.DrawTexture(new Rect(pos.x, pos.y, size.x * barDisplay, size.y), fullTex);
 	}
 		
 	void Start () {
@@ -49,9 +51,14 @@ public class Loader : MonoBehaviour {
 		
 		// Viewport-style coordinates: the centre of the screen.
 		transform.position = new Vector3(0.5f, 0.5f, 1);
+		ao = Application.LoadLevelAsync(MAIN_SCENE);
 	}
 	
 	void Update () {
+		barDisplay = ao.progress;
+		if (ao.isDone) {
+			levelLoaded = true;
+		}
 		// Textures are reassigned only when the orientation has changed since the last frame.
 		if (lastOrientation != Screen.orientation) {
 			if(Screen.orientation == ScreenOrientation.LandscapeRight) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SonyMobile.AREffect.Theme.Unity;
-using SonyMobile.AREffect.Theme.Unity.AREffectClient;
+using static SonyMobile.AREffect.Theme.Unity.AREffectClient;
 
 /// <summary>
 /// Draws one marker per facial landmark of the tracked face and keeps a pool of markers that only

@@ -1,6 +1,6 @@
 using UnityEngine;
-using SonyMobile.AREffect.Theme.Unity.AREffectClient;
-using UnityEngine.SocialPlatforms;
+using SonyMobile.AREffect.Theme.Unity;
+using static SonyMobile.AREffect.Theme.Unity.AREffectClient;
 
 /// <summary>
 /// Consent dialog drawn with IMGUI. It blocks play until accepted and is reopened read-only by the
