@@ -46,7 +46,10 @@ namespace UnityEngine
 
     public static class GUI
     {
-        internal static readonly Stack<Vector2> groups = new Stack<Vector2>();
+        // The groups open, in screen pixels; a group clips what is in it.
+        internal static readonly Stack<Rect> groups = new Stack<Rect>();
+        // Set once a control has answered the press: the press is used up for the rest of the frame.
+        internal static bool pressUsed;
         public static GUISkin skin = new GUISkin();
         public static bool enabled = true;
 
@@ -56,30 +59,38 @@ namespace UnityEngine
 
         public static bool Button(Rect position, string text, GUIStyle style = null)
         {
-            return Draw(enabled ? "Button" : "Button(off)", position, text) && enabled;
+            Rect at = Draw(enabled ? "Button" : "Button(off)", position, text);
+            return enabled && Pressed(at);
         }
 
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
         {
-            return Draw(value ? "Toggle[x]" : "Toggle[ ]", position, text) != value;
+            return Pressed(Draw(value ? "Toggle[x]" : "Toggle[ ]", position, text)) != value;
         }
 
-        public static void BeginGroup(Rect position) { groups.Push(Offset(position)); }
+        public static void BeginGroup(Rect position) { groups.Push(OnScreen(position)); }
         public static void EndGroup() { groups.Pop(); }
 
-        static Vector2 Offset(Rect r)
+        static Rect OnScreen(Rect r)
         {
-            Vector2 o = groups.Count > 0 ? groups.Peek() : new Vector2(0, 0);
-            return new Vector2(o.x + r.x, o.y + r.y);
+            return groups.Count == 0 ? r : new Rect(groups.Peek().x + r.x, groups.Peek().y + r.y, r.width, r.height);
         }
 
-        /// <summary>Records the control; true when the pointer went down inside it this frame.</summary>
-        static bool Draw(string kind, Rect r, string text)
+        /// <summary>Records the control, and gives its rectangle on the screen.</summary>
+        static Rect Draw(string kind, Rect r, string text)
         {
-            Vector2 o = Offset(r);
-            Rect at = new Rect(o.x, o.y, r.width, r.height);
+            Rect at = OnScreen(r);
             Host.Drawn.Add(new Drawn { Kind = kind, Rect = at, Text = text });
-            return Input.GetMouseButtonDown(0) && at.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+            return at;
+        }
+
+        /// <summary>True when the pointer went down inside the rectangle, and inside its group, this frame.</summary>
+        static bool Pressed(Rect at)
+        {
+            Vector2 pointer = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+            bool pressed = !pressUsed && Input.GetMouseButtonDown(0) && at.Contains(pointer) && (groups.Count == 0 || groups.Peek().Contains(pointer));
+            pressUsed |= pressed;
+            return pressed;
         }
     }
 
