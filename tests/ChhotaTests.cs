@@ -15,6 +15,8 @@ public class ChhotaTests : World
         Assert.InRange(Flat(Kalia.transform.position, 2, -3), 0, 0.1f);
         DragTo("Kalia", 11, -3);
         Assert.Equal(9, Kalia.transform.position.x);
+        DragTo("ChhotaBheem", -11, -3);
+        Assert.Equal(-9, Chhota.transform.position.x);
         Vector3 tree = Find("TreeWithoutWall").transform.position;
         DragTo("TreeWithoutWall", tree.x + 3, tree.z);
         Assert.Equal(tree.x + 2, Find("TreeWithoutWall").transform.position.x);

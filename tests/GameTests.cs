@@ -33,7 +33,9 @@ public class GameTests : World
         Assert.True(Find("raju").GetComponent<AudioSource>().isPlaying);
 
         TapOn("ResetButton");
-        Host.Run(0.2f);
+        Host.Run(0.1f);
+        Assert.Equal(9, Find("Kalia").layer);
+        Host.Run(0.1f);
         Assert.True(old == null);
         Assert.Equal(1, Find("Effector").transform.childCount);
         Assert.Equal(-4, Find("ChhotaBheem").transform.position.z);
