@@ -29,7 +29,8 @@ namespace UnityEngine
         {
             float near = 0, far = float.MaxValue;
             float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-            float[] lo = { Min.x, Min.y, Min.z }, hi = { Max.x, Max.y, Max.z };
+            Vector3 min = Min, max = Max;
+            float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
             for (int i = 0; i < 3; i++)
             {
                 if (d[i] == 0)
