@@ -104,12 +104,12 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 	
 	protected void Walk (Vector3 moveArea, float deltaTime){
 
-		baseAngle = Vector3.Angle(Vector3.back, transform.forward);
+		baseAngle = transform.localRotation.eulerAngles.y;
 		if (TurningAround) {
 			TurningAround = false;
 			
-			baseAngle = Vector3.Angle(Vector3.back, transform.forward);
-			targetAngle = Vector3.Angle(Vector3.back, -transform.forward);
+			baseAngle = transform.localRotation.eulerAngles.y;
+			targetAngle = transform.localRotation.eulerAngles.y + 180;
 			
 			print(targetAngle);
 			
@@ -118,7 +118,7 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		
 		// Moves part way toward the target angle each frame, so the turn eases out rather than
 		// running at a fixed rate.
-		float nAngle = Mathf.Lerp(baseAngle, targetAngle, deltaTime / RotateTime);
+		float nAngle = Mathf.LerpAngle(baseAngle, targetAngle, deltaTime / RotateTime);
 		
 		transform.localRotation = Quaternion.Euler(0, nAngle, 0);
 		

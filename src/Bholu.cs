@@ -26,13 +26,15 @@ public class Bholu : BaseCharacter {
 
 		setKeyBindings();
 
-		// The lookup repeats until Kalia is found, but the lines below still read kalia on every
-		// frame.
+		// The lookup repeats until Kalia is found; until then Bholu stays where it is.
 		if (null == kalia) {
 			GameObject k = Util.GetGameObject("Kalia");
 			if(null != k){
 				kalia = k.GetComponent<Kalia>();
 			}
+		}
+		if (null == kalia) {
+			return;
 		}
 
 		transform.position = kalia.transform.position;

@@ -89,6 +89,7 @@ public class MenuUI : MonoBehaviour, SonyMobile.AREffect.Theme.Unity.AREffectCli
             if (client != null)
             {
                 client.EventListener = this;
+                this.client_ = client;
                 this.eventListenerRegistered = true;
             }
         }

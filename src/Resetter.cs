@@ -31,7 +31,7 @@ public class Resetter : MonoBehaviour {
     Util.RegisterResetListener ();
     if (!FaceLoaded) {
       FaceLoaded = true;
-      StartCoroutine ("LoadFaceScene", this);
+      StartCoroutine ("LoadFaceScene");
     }
   }
   

@@ -164,6 +164,7 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 		if (GUILayout.Button (d1, "Label")) {
 		
 		}
+		GUILayout.Button (d2, "Label");
 		
 		if (GUILayout.Button (d3, "Label")) {
 			Application.OpenURL("http://unity3d.com/company/legal/privacy-policy");
@@ -264,9 +265,9 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 	private string getString(string name) {
 		try {
 			
-			AndroidJavaClass cls = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject activity = cls.GetStatic<AndroidJavaObject> ("currentActivity");
-			AndroidJavaObject res = activity.Call<AndroidJavaObject> ("getResources");
+			using AndroidJavaClass cls = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject activity = cls.GetStatic<AndroidJavaObject> ("currentActivity");
+			using AndroidJavaObject res = activity.Call<AndroidJavaObject> ("getResources");
 			string packageName = activity.Call<string> ("getPackageName");
 			int resourceId = res.Call<int> ("getIdentifier", name, "string", packageName);
 			string ret = res.Call<string> ("getString", resourceId);

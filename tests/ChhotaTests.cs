@@ -102,7 +102,13 @@ public class ChhotaTests : World
         Assert.Equal(Kalia.KaliaState.WAIT, Kalia.State);
         TapOn("ChhotaBheem");
         TapGround(-8, -8);
+        float from = 330;
+        Kalia.transform.rotation = Quaternion.Euler(0, from, 0);
         Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WALK, 1.1f));
+        // Kalia turns the short way from where it faced, across north if need be, never past where it ends up.
+        float[] turned = new float[12];
+        for (int i = 0; i < turned.Length; i++, Host.Frame(Scenes.Step)) turned[i] = (Kalia.transform.rotation.eulerAngles.y - from + 540) % 360 - 180;
+        Assert.All(turned, t => Assert.InRange(t * System.Math.Sign(turned[11]), 0, System.Math.Abs(turned[11]) + 0.01f));
         Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WAIT, 2.1f));
 
         TapOn("ChhotaBheem");
@@ -110,6 +116,14 @@ public class ChhotaTests : World
         Find("Casarao").transform.position = Kalia.transform.position;
         Host.Frame();
         Assert.Equal(Kalia.KaliaState.WAIT, Kalia.State);
+        // The bump turns Kalia round on its next walk.
+        Find("Casarao").transform.position = new Vector3(0, 0, 11);
+        from = Kalia.transform.rotation.eulerAngles.y;
+        TapOn("ChhotaBheem");
+        TapGround(0, -8);
+        Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WALK, 1.1f));
+        Host.Run(0.5f);
+        Assert.Equal(180, System.Math.Abs((Kalia.transform.rotation.eulerAngles.y - from + 540) % 360 - 180), 1);
     }
 
     [Fact]

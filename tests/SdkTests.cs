@@ -15,6 +15,7 @@ public class SdkTests : World
         Host.Load("Loader");
         Host.Frame();
         Assert.Equal("Terms and Conditions", Drawn("Label").Text);
+        Assert.Contains(Host.Drawn, d => d.Text != null && d.Text.StartsWith("DATA COLLECTION"));
         Tap(Drawn("Accept"));
         Assert.Equal("Button(off)", Drawn("Accept").Kind);
         Assert.Equal(0, PlayerPrefs.GetInt("TermsAccepted"));
@@ -76,7 +77,15 @@ public class SdkTests : World
     [Fact]
     public void MenuSwitchesTheStandardUiAndExitCloses()
     {
-        StartGame();
+        // The client appears only after the menu has started.
+        PlayerPrefs.SetInt("TermsAccepted", 1);
+        Host.Load("Loader");
+        Host.Frame();
+        GameObject client = Find("AREffectClient");
+        client.SetActive(false);
+        Host.Run(0.5f);
+        client.SetActive(true);
+        Host.Frame();
         Client.PressMenuButton();
         Host.Frame();
         Tap(Drawn("Show Standard UI"));

@@ -7,8 +7,10 @@ using System.Xml.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
+        public void Dispose() { }
+
         /// <summary>The strings file that the build copies beside the program.</summary>
         public static string StringsFile = Path.Combine(AppContext.BaseDirectory, "Plugins", "Android", "res", "values", "strings.xml");
 

@@ -76,7 +76,7 @@ namespace UnityEngine
         }
 
         /// <summary>Records the control, and gives its rectangle on the screen.</summary>
-        static Rect Draw(string kind, Rect r, string text)
+        internal static Rect Draw(string kind, Rect r, string text)
         {
             Rect at = OnScreen(r);
             Host.Drawn.Add(new Drawn { Kind = kind, Rect = at, Text = text });
@@ -98,22 +98,36 @@ namespace UnityEngine
         internal float width, height;
     }
 
-    /// <summary>Stacks its controls down the current group, each as high as its wrapped text.</summary>
+    /// <summary>Stacks its controls down the current group, each as high as its wrapped text. A scroll view whose
+    /// content was taller than it last frame gets a scrollbar at its right; dragging along the bar scrolls it.</summary>
     public static class GUILayout
     {
-        static float top, width;
+        static float top, width, scrolled;
+        internal static float content;
+        static Vector2 last;
 
         public static GUILayoutOption Width(float width) { return new GUILayoutOption { width = width }; }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption { height = height }; }
 
         public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options)
         {
-            top = 0;
             width = options.Max(o => o.width);
+            float height = options.Max(o => o.height), bar = GUI.skin.verticalScrollbar.fixedWidth;
+            Vector2 pointer = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+            if (content > height)
+            {
+                width -= bar;
+                Rect strip = GUI.Draw("Scrollbar", new Rect(width, 0, bar, height), null);
+                if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0) && strip.Contains(last))
+                    scrollPosition.y = System.Math.Clamp(scrollPosition.y + (pointer.y - last.y) * content / height, 0, content - height);
+            }
+            last = pointer;
+            scrolled = scrollPosition.y;
+            top = -scrolled;
             return scrollPosition;
         }
 
-        public static void EndScrollView() { }
+        public static void EndScrollView() { content = top + scrolled; }
 
         public static bool Button(string text, GUIStyle style)
         {

@@ -139,11 +139,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        /// <summary>Runs the named method as a coroutine: up to its first yield now, the rest in later frames.</summary>
-        public void StartCoroutine(string methodName, object value)
+        /// <summary>Runs the named method as a coroutine: up to its first yield now, the rest in later frames.
+        /// A value is its one argument, and fails the call of a method that takes none.</summary>
+        public void StartCoroutine(string methodName, object value = null)
         {
             MethodInfo method = Host.Find(GetType(), methodName);
-            Host.StartRoutine(this, (IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value }));
+            Host.StartRoutine(this, (IEnumerator)method.Invoke(this, value == null ? null : new[] { value }));
         }
 
         public static void print(object message) { Debug.Log(message); }
