@@ -108,8 +108,7 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		if (TurningAround) {
 			TurningAround = false;
 			
-			baseAngle = transform.localRotation.eulerAngles.y;
-			targetAngle = transform.localRotation.eulerAngles.y + 180;
+			targetAngle = baseAngle + 180;
 			
 			print(targetAngle);
 			

@@ -107,7 +107,7 @@ public class ChhotaTests : World
         Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WALK, 1.1f));
         // Kalia turns the short way from where it faced, across north if need be, never past where it ends up.
         float[] turned = new float[12];
-        for (int i = 0; i < turned.Length; i++, Host.Frame(Scenes.Step)) turned[i] = (Kalia.transform.rotation.eulerAngles.y - from + 540) % 360 - 180;
+        for (int i = 0; i < turned.Length; i++, Host.Frame(Scenes.Step)) turned[i] = Mathf.DeltaAngle(from, Kalia.transform.rotation.eulerAngles.y);
         Assert.All(turned, t => Assert.InRange(t * System.Math.Sign(turned[11]), 0, System.Math.Abs(turned[11]) + 0.01f));
         Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WAIT, 2.1f));
 
@@ -123,7 +123,7 @@ public class ChhotaTests : World
         TapGround(0, -8);
         Assert.True(RunUntil(() => Kalia.State == Kalia.KaliaState.WALK, 1.1f));
         Host.Run(0.5f);
-        Assert.Equal(180, System.Math.Abs((Kalia.transform.rotation.eulerAngles.y - from + 540) % 360 - 180), 1);
+        Assert.Equal(180, Mathf.Abs(Mathf.DeltaAngle(from, Kalia.transform.rotation.eulerAngles.y)), 1);
     }
 
     [Fact]

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude { get { return Mathf.Sqrt(Dot(this, this)); } }
@@ -33,13 +32,6 @@ namespace UnityEngine
 
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-        /// <summary>Degrees between the two directions.</summary>
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float m = from.magnitude * to.magnitude;
-            return m == 0 ? 0 : (float)(Math.Acos(Math.Clamp(Dot(from, to) / m, -1, 1)) * Mathf.Rad2Deg);
-        }
 
         /// <summary>Steps toward the target, never past it; a negative step moves away.</summary>
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -87,8 +79,10 @@ namespace UnityEngine
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
+        /// <summary>The turn from one angle to another the short way round, in degrees from -180 up to 180.</summary>
+        public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
         /// <summary>Lerp the short way round, for angles in degrees.</summary>
-        public static float LerpAngle(float a, float b, float t) { return a + (((b - a) % 360 + 540) % 360 - 180) * Math.Clamp(t, 0, 1); }
+        public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Math.Clamp(t, 0, 1); }
     }
 
     public static class Random
