@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 5: Chhota's actions, as two taps give them, and what follows from them.
+// Chhota's actions, as two taps give them, and what follows from them.
 public class ChhotaTests : World
 {
     static Chhota Chhota { get { return Find("ChhotaBheem").GetComponent<Chhota>(); } }

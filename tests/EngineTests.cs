@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 2: scripts that need no more than the engine.
+// Scripts that need no more than the engine.
 public class EngineTests : World
 {
     [Fact]

@@ -2,7 +2,7 @@ using SonyMobile.AREffect.Theme.Unity;
 using UnityEngine;
 using Xunit;
 
-// Issues 4, 6 and 7: taps, reset, Resetter, the face sprites, Kalia's walk and the loading screen.
+// Taps, reset, Resetter, the face sprites, Kalia's walk and the loading screen.
 public class GameTests : World
 {
     [Fact]

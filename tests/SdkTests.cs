@@ -4,7 +4,7 @@ using SonyMobile.AREffect.Theme.Unity;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the dialog, the menu, the markers and the camera picture, on the SDK's and the phone's stand-ins.
+// The dialog, the menu, the markers and the camera picture, on the SDK's and the phone's stand-ins.
 public class SdkTests : World
 {
     static AREffectClient Client { get { return Object.FindObjectsOfType<AREffectClient>()[0]; } }
