@@ -103,7 +103,7 @@ public class ActionController : MonoBehaviour
                 	chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
 					// The clicked object must carry this component; otherwise the property read
 					// below throws.
-					BancaDeLadoos banca = (BancaDeLadoos)clickedObject.GetComponent<BancaDeLadoos> ();
+					BancaDeLadoos banca = clickedObject.GetComponent<BancaDeLadoos> ();
 					float[] bX = { banca.X, banca.Z };
 
 					Util.SendMessage (clickedObject, chhotaObj, "BancaHit", bX);
@@ -116,7 +116,7 @@ public class ActionController : MonoBehaviour
 					}
 						case Clickable.Ladoo: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
-							Ladoo ladoo = (Ladoo)clickedObject.GetComponent<Ladoo> ();
+							Ladoo ladoo = clickedObject.GetComponent<Ladoo> ();
 							float[] bX = { ladoo.X, ladoo.Z };
 
 							Util.SendMessage (clickedObject, chhotaObj, "LadooHit", bX);
@@ -127,7 +127,7 @@ public class ActionController : MonoBehaviour
 							}
 							case Clickable.TreeWithoutWall: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
-							TreeWithoutWall tree = (TreeWithoutWall)clickedObject.GetComponent<TreeWithoutWall> ();
+							TreeWithoutWall tree = clickedObject.GetComponent<TreeWithoutWall> ();
 							float[] bX = { tree.X, tree.Z };
 
 							Util.SendMessage (clickedObject, chhotaObj, "TreeHit", bX);
@@ -138,7 +138,7 @@ public class ActionController : MonoBehaviour
 							}
 							case Clickable.BowWithLadoos: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
-							BowWithLadoos bow = (BowWithLadoos)clickedObject.GetComponent<BowWithLadoos> ();
+							BowWithLadoos bow = clickedObject.GetComponent<BowWithLadoos> ();
 							float[] bX = { bow.X, bow.Z };
 
 							Util.SendMessage (clickedObject, chhotaObj, "LadoosHit", bX);
@@ -149,7 +149,7 @@ public class ActionController : MonoBehaviour
 							}
 						case Clickable.Ground: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
-							Ground ground = (Ground)clickedObject.GetComponent<Ground> ();
+							Ground ground = clickedObject.GetComponent<Ground> ();
 							float[] bX = { ground.X, ground.Z };
 
 							Util.SendMessage (clickedObject, chhotaObj, "WalkHit", bX);
@@ -180,10 +180,8 @@ public class ActionController : MonoBehaviour
 						// Kalia can only be sent walking; any other second target is ignored.
 						case Clickable.Ground: {
 							kaliaObj = Util.GetGameObject(ActionController.KALIA);
-							Ground ground = (Ground)clickedObject.GetComponent<Ground>();
-							float X = ground.X;
-							float Z = ground.Z;
-							float[] bX = {X, Z};
+							Ground ground = clickedObject.GetComponent<Ground>();
+							float[] bX = { ground.X, ground.Z };
 
 							Util.SendMessage(clickedObject, kaliaObj, "WalkHit", bX);
 
