@@ -104,9 +104,9 @@ public class ActionController : MonoBehaviour
 					// The clicked object must carry this component; otherwise the property read
 					// below throws.
 					BancaDeLadoos banca = clickedObject.GetComponent<BancaDeLadoos> ();
-					float[] bX = { banca.X, banca.Z };
+					float[] point = { banca.X, banca.Z };
 
-					Util.SendMessage (clickedObject, chhotaObj, "BancaHit", bX);
+					Util.SendMessage (clickedObject, chhotaObj, "BancaHit", point);
 
 					// Both slots are cleared so the next click starts a fresh pair instead of
 					// reusing the target as a selection.
@@ -117,9 +117,9 @@ public class ActionController : MonoBehaviour
 						case Clickable.Ladoo: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
 							Ladoo ladoo = clickedObject.GetComponent<Ladoo> ();
-							float[] bX = { ladoo.X, ladoo.Z };
+							float[] point = { ladoo.X, ladoo.Z };
 
-							Util.SendMessage (clickedObject, chhotaObj, "LadooHit", bX);
+							Util.SendMessage (clickedObject, chhotaObj, "LadooHit", point);
 
 							last = Clickable.Null;
 							current = Clickable.Null;
@@ -128,9 +128,9 @@ public class ActionController : MonoBehaviour
 							case Clickable.TreeWithoutWall: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
 							TreeWithoutWall tree = clickedObject.GetComponent<TreeWithoutWall> ();
-							float[] bX = { tree.X, tree.Z };
+							float[] point = { tree.X, tree.Z };
 
-							Util.SendMessage (clickedObject, chhotaObj, "TreeHit", bX);
+							Util.SendMessage (clickedObject, chhotaObj, "TreeHit", point);
 
 							last = Clickable.Null;
 							current = Clickable.Null;
@@ -139,9 +139,9 @@ public class ActionController : MonoBehaviour
 							case Clickable.BowWithLadoos: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
 							BowWithLadoos bow = clickedObject.GetComponent<BowWithLadoos> ();
-							float[] bX = { bow.X, bow.Z };
+							float[] point = { bow.X, bow.Z };
 
-							Util.SendMessage (clickedObject, chhotaObj, "LadoosHit", bX);
+							Util.SendMessage (clickedObject, chhotaObj, "LadoosHit", point);
 
 							last = Clickable.Null;
 							current = Clickable.Null;
@@ -150,9 +150,9 @@ public class ActionController : MonoBehaviour
 						case Clickable.Ground: {
 							chhotaObj = Util.GetGameObject(ActionController.CHHOTA_BHEEM);
 							Ground ground = clickedObject.GetComponent<Ground> ();
-							float[] bX = { ground.X, ground.Z };
+							float[] point = { ground.X, ground.Z };
 
-							Util.SendMessage (clickedObject, chhotaObj, "WalkHit", bX);
+							Util.SendMessage (clickedObject, chhotaObj, "WalkHit", point);
 
 							last = Clickable.Null;
 							current = Clickable.Null;
@@ -181,9 +181,9 @@ public class ActionController : MonoBehaviour
 						case Clickable.Ground: {
 							kaliaObj = Util.GetGameObject(ActionController.KALIA);
 							Ground ground = clickedObject.GetComponent<Ground>();
-							float[] bX = { ground.X, ground.Z };
+							float[] point = { ground.X, ground.Z };
 
-							Util.SendMessage(clickedObject, kaliaObj, "WalkHit", bX);
+							Util.SendMessage(clickedObject, kaliaObj, "WalkHit", point);
 
 							last = Clickable.Null;
 							current = Clickable.Null;
