@@ -160,9 +160,9 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		if (dZ >= 0f) {
 			float nextAngle = 0;
 			
-			bool forward = nPos.z <= awakePos.z ? true : false;
+			bool forward = nPos.z <= awakePos.z;
 			
-			bool right = nPos.x <= awakePos.x ? true : false;
+			bool right = nPos.x <= awakePos.x;
 			
 			// The further the character is from its start x, the larger safeMod, which narrows the
 			// random range toward the centre.
@@ -191,9 +191,9 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		else if (dX >= 0f) {
 			float nextAngle = 0;
 			
-			bool forward = nPos.z <= awakePos.z ? true : false;
+			bool forward = nPos.z <= awakePos.z;
 			
-			bool right = nPos.x <= awakePos.x ? true : false;
+			bool right = nPos.x <= awakePos.x;
 			
 			
 			float safeMod = 90 * Mathf.Abs((Mathf.Abs (awakePos.z) - Mathf.Abs (nPos.z) ) / (Mathf.Abs(awakePos.z) + moveArea.z));
