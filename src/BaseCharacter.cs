@@ -102,7 +102,7 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		}
 	}
 	
-	protected void Walk (Vector3 moveArea, float deltaTime){
+	protected void Walk (Vector3 moveArea, float elapsedTime){
 
 		baseAngle = transform.localRotation.eulerAngles.y;
 		if (TurningAround) {
@@ -117,7 +117,7 @@ public abstract class BaseCharacter : MonoBehaviour, IReceiver{
 		
 		// Moves part way toward the target angle each frame, so the turn eases out rather than
 		// running at a fixed rate.
-		float nAngle = Mathf.LerpAngle(baseAngle, targetAngle, deltaTime / RotateTime);
+		float nAngle = Mathf.LerpAngle(baseAngle, targetAngle, elapsedTime / RotateTime);
 		
 		transform.localRotation = Quaternion.Euler(0, nAngle, 0);
 		
