@@ -46,7 +46,7 @@ public class Kalia: BaseCharacter
 		if (this.gameObject.layer == 0) {
 			Vector3 MAX_VISION = new Vector3(MoveRadius, 0, MoveRadius);
 			float elapsedTime = (Time.time - startTime);
-			float moveTime = 0;
+			float distance = 0;
 
 			TouchMovement();
 			switch(state){
@@ -64,7 +64,7 @@ public class Kalia: BaseCharacter
 				// Looks at the point mirrored through itself, so the character faces directly away
 				// from Chhota.
 				transform.LookAt(2*transform.position - chhota.transform.position);
-				moveTime = Vector3.Distance(transform.position, chhota.transform.position);
+				distance = Vector3.Distance(transform.position, chhota.transform.position);
 
 				// A negative max distance makes MoveTowards step away from the target, RUN_SPEED
 				// units per frame.
@@ -80,13 +80,13 @@ public class Kalia: BaseCharacter
 			{
 				// RUN goes to the point that WalkHit sent, RETURN goes home.
 				Vector3 point = state == KaliaState.RUN ? runPoint : this.awakePos;
-				moveTime = Vector3.Distance(transform.position, point);
+				distance = Vector3.Distance(transform.position, point);
 				transform.LookAt(point);
 				
 				transform.position = Vector3.MoveTowards(transform.position, point, RUN_SPEED);
 				// Within one unit of home counts as arrived; a tighter threshold may never
 				// trigger, since each step moves a full RUN_SPEED.
-				if (moveTime <= 1){			
+				if (distance <= 1){			
 					changeState(KaliaState.WAIT);
 				}
 				break;
