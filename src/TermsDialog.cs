@@ -270,10 +270,7 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 			using AndroidJavaObject res = activity.Call<AndroidJavaObject> ("getResources");
 			string packageName = activity.Call<string> ("getPackageName");
 			int resourceId = res.Call<int> ("getIdentifier", name, "string", packageName);
-			string ret = res.Call<string> ("getString", resourceId);
-			
-			
-			return ret;
+			return res.Call<string> ("getString", resourceId);
 		} catch (System.Exception e) {
 			
 			Debug.Log ("Failed getting: " + name);
