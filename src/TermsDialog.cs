@@ -34,9 +34,9 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 
 	// Strings for text
 	private string dTop;	//"Terms and Conditions"
-	private string d1;		//"DATA CHARGES disclaimer"
-	private string d2;		//"DATA COLLECTION disclaimer"
-	private string d3;		//"PRIVACY disclaimer"
+	private string dDataCharges;		//"DATA CHARGES disclaimer"
+	private string dDataCollection;		//"DATA COLLECTION disclaimer"
+	private string dPrivacy;		//"PRIVACY disclaimer"
 	private string dBottom;
 	private string dAccept;
 	private string dDecline;
@@ -67,9 +67,9 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 		// Strings come from Android resources; off Android or on failure getString returns empty
 		// text rather than throwing.
 		dTop = replaceLinkTag(getString ("labelTermsAndConditions"));
-		d1 = replaceLinkTag(getString ("disclaimerDataCharges"));
-		d2 = replaceLinkTag (getString ("disclaimerDataCollection"));
-		d3 = replaceLinkTag (getString("disclaimerUnityPrivacy"));
+		dDataCharges = replaceLinkTag(getString ("disclaimerDataCharges"));
+		dDataCollection = replaceLinkTag (getString ("disclaimerDataCollection"));
+		dPrivacy = replaceLinkTag (getString("disclaimerUnityPrivacy"));
 		dBottom = replaceLinkTag(getString ("disclaimerTermsAndPrivacyConsent"));
 		dAccept = replaceLinkTag (getString ("terms_accept"));
 		dDecline = replaceLinkTag (getString ("terms_decline"));
@@ -161,12 +161,12 @@ public class TermsDialog : MonoBehaviour, IEventListener {
 		
 		// Arrange the top left label
 		
-		if (GUILayout.Button (d1, "Label")) {
+		if (GUILayout.Button (dDataCharges, "Label")) {
 		
 		}
-		GUILayout.Button (d2, "Label");
+		GUILayout.Button (dDataCollection, "Label");
 		
-		if (GUILayout.Button (d3, "Label")) {
+		if (GUILayout.Button (dPrivacy, "Label")) {
 			Application.OpenURL("http://unity3d.com/company/legal/privacy-policy");
 		}
 
