@@ -37,15 +37,15 @@ public class Loader : MonoBehaviour {
 	void Start () {
 		if(Screen.orientation == ScreenOrientation.LandscapeRight) {
 			guiTexture.texture = textureL;
-			transform.localScale = new Vector3(1,1,1);
+			transform.localScale = Vector3.one;
 		}
 		else if(Screen.orientation == ScreenOrientation.Portrait) {
 			guiTexture.texture = textureP;
-			transform.localScale = new Vector3(1,1,1);
+			transform.localScale = Vector3.one;
 		}
 		else {
 			guiTexture.texture = textureL;
-			transform.localScale = new Vector3(1, 1, 1);
+			transform.localScale = Vector3.one;
 		}
 		lastOrientation = Screen.orientation;
 		
@@ -63,15 +63,15 @@ public class Loader : MonoBehaviour {
 		if (lastOrientation != Screen.orientation) {
 			if(Screen.orientation == ScreenOrientation.LandscapeRight) {
 				guiTexture.texture = textureL;
-				transform.localScale = new Vector3(1,1,1);
+				transform.localScale = Vector3.one;
 			}
 			else if(Screen.orientation == ScreenOrientation.Portrait) {
 				guiTexture.texture = textureP;
-				transform.localScale = new Vector3(1,1,1);
+				transform.localScale = Vector3.one;
 			}
 			else {
 				guiTexture.texture = textureL;
-				transform.localScale = new Vector3(1, 1, 1);
+				transform.localScale = Vector3.one;
 			}
 			lastOrientation = Screen.orientation;
 		}
