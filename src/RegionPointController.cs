@@ -57,7 +57,7 @@ public class RegionPointController : MonoBehaviour {
           (GameObject) Instantiate(RegionPointObject);
         prefab.transform.parent = transform;
         prefab.transform.localRotation =
-          Quaternion.Euler(new Vector3(0f, 0f, 0f));
+          Quaternion.Euler(Vector3.zero);
         prefab.SetActive(true);
         this.regionPointList.Add(prefab);
       }
