@@ -111,19 +111,19 @@ public class MenuUI : MonoBehaviour, SonyMobile.AREffect.Theme.Unity.AREffectCli
 
         GUI.skin.box.fontSize = GUI.skin.button.fontSize = 40;
 
-        var xWidth = 300;
-        var yWidth = 300;
+        var halfWidth = 300;
+        var halfHeight = 300;
 
         // The menu is a 600 by 600 box centered on screen, e.g. at 1080 by 1920 its corner is at
         // (240, 660).
-        var centerX = Screen.width / 2 - xWidth;
-        var centerY = Screen.height / 2 - yWidth;
+        var left = Screen.width / 2 - halfWidth;
+        var top = Screen.height / 2 - halfHeight;
 
-        this.menuBackground = new Rect(centerX, centerY, xWidth * 2, yWidth * 2);
+        this.menuBackground = new Rect(left, top, halfWidth * 2, halfHeight * 2);
         // The show and hide buttons share one rectangle; showExit picks which one is drawn.
-        this.buttonShowUi = new Rect(centerX + 50, centerY + 150, xWidth * 2 - 100, 100);
-        this.buttonHideUi = new Rect(centerX + 50, centerY + 150, xWidth * 2 - 100, 100);
-        this.buttonExit = new Rect(centerX + 50, centerY + 300, xWidth * 2 - 100, 100);
+        this.buttonShowUi = new Rect(left + 50, top + 150, halfWidth * 2 - 100, 100);
+        this.buttonHideUi = new Rect(left + 50, top + 150, halfWidth * 2 - 100, 100);
+        this.buttonExit = new Rect(left + 50, top + 300, halfWidth * 2 - 100, 100);
 
         GUI.Box(menuBackground, "MENU");
 
