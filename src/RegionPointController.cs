@@ -53,13 +53,13 @@ public class RegionPointController : MonoBehaviour {
       // Grows the pool by one only when this frame needs more markers than exist; the list is
       // never shrunk.
       if (totalCount >= regionPointList.Count) {
-        GameObject prefab =
+        GameObject marker =
           (GameObject) Instantiate(RegionPointObject);
-        prefab.transform.parent = transform;
-        prefab.transform.localRotation =
+        marker.transform.parent = transform;
+        marker.transform.localRotation =
           Quaternion.Euler(Vector3.zero);
-        prefab.SetActive(true);
-        this.regionPointList.Add(prefab);
+        marker.SetActive(true);
+        this.regionPointList.Add(marker);
       }
       Vector3 pos = regionPoint[i].Position;
       // Scales x by the screen aspect, e.g. 1920/1080 gives about 1.78.
