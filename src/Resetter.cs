@@ -81,12 +81,12 @@ public class Resetter : MonoBehaviour {
     if (transform.childCount > 0) {
       Destroy (transform.GetChild (0).gameObject);
     }
-    GameObject prefab =
+    GameObject copy =
       (GameObject) Instantiate (this.Prefab);
-    prefab.SetActive (true);
-    // Layer 9 is applied to the whole prefab hierarchy before it is parented.
-    Util.SetChildLayer (prefab, 9);
-    prefab.transform.parent = transform;
+    copy.SetActive (true);
+    // Layer 9 is applied to the copy's whole hierarchy before it is parented.
+    Util.SetChildLayer (copy, 9);
+    copy.transform.parent = transform;
     SoundManager.StopAllSound ();
   }
   
